@@ -344,7 +344,7 @@ namespace Resto.Front.Api.ManzanaPlugin
       {
         case 0:
           (string card, string phone) = Helper.ScanCardOrPhone(ctx.viewManager, "ОТСКАНИРУЙТЕ КАРТУ ЛОЯЛЬНОСТИ ГОСТЯ {loyalty_name}\r\nили\r\nВВЕДИТЕ НОМЕР ТЕЛЕФОНА");
-          if (string.IsNullOrEmpty(card))
+          if (string.IsNullOrEmpty(card) && string.IsNullOrEmpty(phone))
             return;
           ResponseBase response = Manzana.FindClient(card, phone);
           var client_response = response as BalanceResponseBase;
