@@ -14,6 +14,9 @@ namespace Resto.Front.Api.ManzanaPlugin.Tests
     {
         private readonly PluginHost host = new PluginHost();
 
+        // The service knows a fiscal cheque by its number (time to the second and order number): one number per order here.
+        private static int lastNumber = 100;
+
         public OrderFlowTests(LoyaltyServer server) { }
 
         public void Dispose() => host.Dispose();
@@ -23,7 +26,7 @@ namespace Resto.Front.Api.ManzanaPlugin.Tests
         /// <summary>An order of 2 × 200 with the guest linked, as the order button leaves it.</summary>
         private (Order order, ManzanaData data) GuestOrder(string card, bool withdraw = false)
         {
-            var order = host.Front.AddOrder();
+            var order = host.Front.AddOrder(++lastNumber);
             order.AddProduct(new Product("100", "Суп", 200m), 2);
             var data = new ManzanaData { orderId = order.Id, card = card, withdraw = withdraw, balance = (BalanceResponseBase)Manzana.FindClient(card, null) };
             ManzanaPlugin.Storage.AddData(data, true);
