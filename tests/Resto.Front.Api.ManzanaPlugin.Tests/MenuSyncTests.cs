@@ -70,14 +70,17 @@ namespace Resto.Front.Api.ManzanaPlugin.Tests
         [Fact]
         public void OneDishIsSentByItsArticleNumber()
         {
-            host.Front.AddMenuProduct(new Product("A-30", "Кофе", 90m));
-            host.Front.AddMenuProduct(new Product("A-31", "Какао", 95m));
+            host.Front.AddMenuProduct(new Product("A-30", "Кофе", 90m).AddSimpleModifier(new Product("A-32", "Сироп", 20m, ProductType.Modifier)).AddGroupModifier(new Product("A-33", "Молоко", 10m, ProductType.Modifier)));
+            host.Front.AddMenuProduct(new Product("A-31", "Какао", 95m).AddSimpleModifier(new Product("A-34", "Зефир", 15m, ProductType.Modifier)).AddGroupModifier(new Product("A-35", "Сливки", 10m, ProductType.Modifier)));
             host.Front.ViewManager.Enqueue("A-31");
 
             host.Front.PressPluginsMenuButton("Отправить блюдо");
 
-            Assert.Null(Record("pl_article", "A-30"));
+            foreach (var number in new[] { "A-30", "A-32", "A-33" })
+                Assert.Null(Record("pl_article", number));
             Assert.Equal("Какао", Record("pl_article", "A-31")["pl_name"]);
+            Assert.NotNull(Record("pl_article", "A-34"));
+            Assert.NotNull(Record("pl_article", "A-35"));
         }
     }
 }

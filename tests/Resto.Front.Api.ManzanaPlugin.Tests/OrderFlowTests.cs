@@ -133,6 +133,39 @@ namespace Resto.Front.Api.ManzanaPlugin.Tests
         }
 
         [Fact]
+        public void StornoWithNothingSentGoesThroughAndARefusedStornoCanBeRepeated()
+        {
+            var plain = host.Front.AddOrder(++lastNumber);
+            host.Front.CloseOrder(plain);
+            host.Front.RaiseOrderStorned(plain);
+            Assert.Null(ManzanaPlugin.Storage.GetData(plain.Id));
+            var (unsent, unsentData) = GuestOrder(LoyaltyServer.GuestCard);
+            host.Front.RaiseOrderStorned(unsent);
+            Assert.Equal(OrderState.New, unsentData.state);
+
+            var (order, data) = GuestOrder(LoyaltyServer.GuestCard);
+            decimal before = Balance(LoyaltyServer.GuestCard);
+            host.Front.CloseOrder(order);
+            string number = data.fiscal_cheque.Number;
+            var address = Properties.Settings.Default.server;
+            Properties.Settings.Default["server"] = "https://127.0.0.1:1/POSProcessing.asmx";
+            try
+            {
+                Assert.Throws<PaymentActionFailedException>(() => host.Front.RaiseOrderStorned(order));
+            }
+            finally
+            {
+                Properties.Settings.Default["server"] = address;
+            }
+            Assert.Equal(number, data.fiscal_cheque.Number);
+            Assert.Equal(OperationType_Type.Sale, data.fiscal_cheque.OperationType);
+
+            host.Front.RaiseOrderStorned(order);
+            Assert.Equal(before, Balance(LoyaltyServer.GuestCard));
+            Assert.Equal(OrderState.Canceled, data.state);
+        }
+
+        [Fact]
         public void GuestNameIsShownWhenTheOrderScreenOpens()
         {
             var (order, _) = GuestOrder(LoyaltyServer.GuestCard);

@@ -138,10 +138,9 @@ namespace Resto.Front.Api.ManzanaPlugin
 
       foreach (IProduct product in products.Where(a => a.Type == ProductType.Dish || a.Type == ProductType.Service))
       {
-        // The number filter applies only to the product itself; modifiers of every dish and
-        // service are sent even when a single article was requested.
-        if (number == null || number == product.Number)
-          Manzana.GetOrCreateArticle(product, parent_groups);
+        if (number != null && number != product.Number)
+          continue;
+        Manzana.GetOrCreateArticle(product, parent_groups);
         foreach (ISimpleModifier modifier in product.GetSimpleModifiers(null))
         {
           Manzana.GetOrCreateArticle(modifier, parent_groups);
@@ -168,9 +167,13 @@ namespace Resto.Front.Api.ManzanaPlugin
     {
       PluginContext.Log.Info("OrderStorned");
 
-      // The code assumes stored data and a fiscal cheque exist for every storned order; it reads
-      // both without a null check.
       ManzanaData data = Storage.GetData(ctx.order.Id);
+
+      // An order with no record or no fiscal cheque sent has nothing to return.
+      if (data == null || data.fiscal_cheque == null)
+      {
+        return;
+      }
 
       // The Canceled state guards against a second return being sent when the storno notification
       // comes again for the same order.
@@ -182,8 +185,11 @@ namespace Resto.Front.Api.ManzanaPlugin
 
       ChequeRequestBase chequeRequestProcessing = data.fiscal_cheque;
 
-      // The number gets a "999" prefix and the type becomes Return, and both changes go onto the
-      // stored fiscal request object itself, so the saved cheque keeps the altered number.
+      // The number gets a "999" prefix and the type becomes Return on the stored fiscal request;
+      // a refused return puts both back, so the next storno sends the same return.
+      string saleNumber = chequeRequestProcessing.Number;
+      OperationType_Type saleType = chequeRequestProcessing.OperationType;
+
       chequeRequestProcessing.Number = "999" + chequeRequestProcessing.Number;
 
       chequeRequestProcessing.OperationType = OperationType_Type.Return;
@@ -191,6 +197,8 @@ namespace Resto.Front.Api.ManzanaPlugin
       ResponseBase response = Manzana.Payment(chequeRequestProcessing);
       if (response == null || response.ReturnCode != "0")
       {
+        chequeRequestProcessing.Number = saleNumber;
+        chequeRequestProcessing.OperationType = saleType;
         // Throwing here makes the Front stop the storno, so the order is only cancelled after the
         // loyalty service has accepted the return.
         throw new PaymentActionFailedException(response?.Message ?? "Ошибка"); //остановить аннуляцию
