@@ -99,6 +99,21 @@ namespace Resto.Front.Api.ManzanaPlugin.Tests
             settings["default_card"] = AnonymousCard;
         }
 
+        /// <summary>Runs the action with the plug-in pointed at a port where no loyalty service listens.</summary>
+        public static void WhileDown(Action action)
+        {
+            var address = Properties.Settings.Default.server;
+            Properties.Settings.Default["server"] = "https://127.0.0.1:1/POSProcessing.asmx";
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Properties.Settings.Default["server"] = address;
+            }
+        }
+
         public void Dispose()
         {
             try

@@ -101,16 +101,7 @@ namespace Resto.Front.Api.ManzanaPlugin.Tests
             Assert.True(data.processed);
             Assert.Equal(ChequeType_Type.Fiscal, data.fiscal_cheque.ChequeType);
 
-            var address = Properties.Settings.Default.server;
-            Properties.Settings.Default["server"] = "https://127.0.0.1:1/POSProcessing.asmx";
-            try
-            {
-                host.Front.CloseOrder(late);
-            }
-            finally
-            {
-                Properties.Settings.Default["server"] = address;
-            }
+            LoyaltyServer.WhileDown(() => host.Front.CloseOrder(late));
             Assert.Equal(OrderState.New, lateData.state);
             Assert.False(lateData.processed);
 
@@ -147,16 +138,7 @@ namespace Resto.Front.Api.ManzanaPlugin.Tests
             decimal before = Balance(LoyaltyServer.GuestCard);
             host.Front.CloseOrder(order);
             string number = data.fiscal_cheque.Number;
-            var address = Properties.Settings.Default.server;
-            Properties.Settings.Default["server"] = "https://127.0.0.1:1/POSProcessing.asmx";
-            try
-            {
-                Assert.Throws<PaymentActionFailedException>(() => host.Front.RaiseOrderStorned(order));
-            }
-            finally
-            {
-                Properties.Settings.Default["server"] = address;
-            }
+            LoyaltyServer.WhileDown(() => Assert.Throws<PaymentActionFailedException>(() => host.Front.RaiseOrderStorned(order)));
             Assert.Equal(number, data.fiscal_cheque.Number);
             Assert.Equal(OperationType_Type.Sale, data.fiscal_cheque.OperationType);
 

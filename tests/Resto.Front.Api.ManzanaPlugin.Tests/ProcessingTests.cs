@@ -38,16 +38,7 @@ namespace Resto.Front.Api.ManzanaPlugin.Tests
         public void ConnectionCheckFailsWhenNothingListens()
         {
             Assert.True(Manzana.CheckConnection());
-            var address = Properties.Settings.Default.server;
-            Properties.Settings.Default["server"] = "https://127.0.0.1:1/POSProcessing.asmx";
-            try
-            {
-                Assert.False(Manzana.CheckConnection());
-            }
-            finally
-            {
-                Properties.Settings.Default["server"] = address;
-            }
+            LoyaltyServer.WhileDown(() => Assert.False(Manzana.CheckConnection()));
         }
 
         [Theory]
