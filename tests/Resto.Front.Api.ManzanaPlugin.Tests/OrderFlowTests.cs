@@ -1,6 +1,7 @@
 // A guest's order from the payment screen to the storno (J8-J13), through the plug-in's handlers as the front raises them.
 using System;
 using System.Linq;
+using System.Threading;
 using FrontHost;
 using Resto.Front.Api.Data.Orders;
 using Resto.Front.Api.Exceptions;
@@ -108,6 +109,23 @@ namespace Resto.Front.Api.ManzanaPlugin.Tests
             host.RunRetryTimer();
             Assert.True(lateData.processed);
             Assert.Equal(before + 36m, Balance(LoyaltyServer.GuestCard));
+
+            // The timer and the closing reach the same order at once: it is sent once.
+            var (raced, _) = GuestOrder(LoyaltyServer.GuestCard);
+            raced.Status = OrderStatus.Closed;
+            int sent = host.Front.Log.Infos.Count(a => a == "Send data");
+            var timer = new Thread(host.RunRetryTimer);
+            timer.Start();
+            host.Front.RaiseOrderChanged(raced);
+            timer.Join();
+            Assert.Equal(sent + 1, host.Front.Log.Infos.Count(a => a == "Send data"));
+
+            // Without the bonus payment type, an order paid in cash is still sent.
+            host.Front.PaymentTypes.RemoveAll(a => a.Processor != null);
+            var (cash, cashData) = GuestOrder(LoyaltyServer.GuestCard);
+            cash.Payments.Add(new PaymentItem(host.Front.AddPaymentType("Наличные"), 400m));
+            host.Front.CloseOrder(cash);
+            Assert.True(cashData.processed);
         }
 
         [Fact]

@@ -67,12 +67,12 @@ namespace Resto.Front.Api.ManzanaPlugin.Tests
         }
 
         [Fact]
-        public void RecordsAreKeptInTheFileAndClearedWhenTheCafeSessionCloses()
+        public void RecordsAreKeptInTheFileAndSentOnesClearedWhenTheCafeSessionCloses()
         {
             Guid first = Guid.NewGuid(), second = Guid.NewGuid();
             ManzanaPlugin.Storage.AddData(new ManzanaData { orderId = first, card = "1", coupons = new List<string> { "C1" }, soft_cheque = new ChequeResponseBase { SummDiscounted = 90m, SummDiscountedSpecified = true } }, true);
             ManzanaPlugin.Storage.AddData(new ManzanaData { orderId = second, fiscal_cheque = new ChequeRequestBase { Number = "N1" } }, true);
-            ManzanaPlugin.Storage.AddData(new ManzanaData { orderId = second, card = "2", fiscal_cheque = new ChequeRequestBase { Number = "N2" } }, true);
+            ManzanaPlugin.Storage.AddData(new ManzanaData { orderId = second, card = "2", fiscal_cheque = new ChequeRequestBase { Number = "N2" }, processed = true }, true);
             ManzanaPlugin.Storage.Save();
 
             var loaded = new ListStorage<ManzanaData>(host.StorageFile);
@@ -86,8 +86,10 @@ namespace Resto.Front.Api.ManzanaPlugin.Tests
             Assert.Null(ManzanaPlugin.Storage.GetData(first));
             Assert.NotNull(ManzanaPlugin.Storage.GetData(second));
 
+            // A record not yet sent stays for the retry timer.
+            ManzanaPlugin.Storage.AddData(new ManzanaData { orderId = first, card = "1" }, true);
             host.Front.RaiseCafeSessionClosing();
-            Assert.Empty(new ListStorage<ManzanaData>(host.StorageFile).GetAllData());
+            Assert.Equal(first, new ListStorage<ManzanaData>(host.StorageFile).GetAllData().Single().orderId);
         }
     }
 }

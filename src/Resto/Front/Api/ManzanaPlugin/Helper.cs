@@ -157,9 +157,10 @@ namespace Resto.Front.Api.ManzanaPlugin
             }
             catch (Exception e)
             {
-                // Every failure is only logged, so the order keeps whatever discount and payment
-                // state was reached before the exception.
+                // A failure is logged and the loyalty payment item is removed, so no bonus payment
+                // stays on the order without the service's answer.
                 PluginContext.Log.Error(e.ToString());
+                SetType(ManzanaPlugin.PaymentTypeLoyalty, orderId, 0, 0, 0, os);
             }
         }
 

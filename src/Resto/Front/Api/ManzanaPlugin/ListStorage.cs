@@ -46,12 +46,6 @@ namespace Resto.Front.Api.ManzanaPlugin
                 data.RemoveAll(a => a.orderId == orderId);
         }
 
-        public void RemoveAllata()
-        {
-            lock (sync)
-                data.Clear();
-        }
-
         public List<T> GetAllData()
         {
             lock (sync)

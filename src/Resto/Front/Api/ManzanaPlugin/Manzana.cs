@@ -62,6 +62,7 @@ namespace Resto.Front.Api.ManzanaPlugin
                     Items = new ManzanaService.RequestBase[] { balance },
                     ItemsElementName = new ManzanaService.ItemsChoiceType[1],
                 }, Properties.Settings.Default.organization_name);
+                service.Close();
 
                 PluginContext.Log.Info(ConvertToXml(response));
 
@@ -135,6 +136,7 @@ namespace Resto.Front.Api.ManzanaPlugin
                     Items = new ManzanaService.RequestBase[] { request },
                     ItemsElementName = new ManzanaService.ItemsChoiceType[] { ManzanaService.ItemsChoiceType.ChequeRequest },
                 }, Properties.Settings.Default.organization_name);
+                service.Close();
 
                 PluginContext.Log.Info(ConvertToXml(response));
 
@@ -341,8 +343,9 @@ namespace Resto.Front.Api.ManzanaPlugin
                 // reach the log.
                 PluginContext.Log.Info(Properties.Settings.Default.campaigns_url + $"?contactid=%27{contactID}%27");
 
-                var client = new System.Net.WebClient();
-                string response = client.DownloadString(campaign_url);
+                string response;
+                using (var client = new System.Net.WebClient())
+                    response = client.DownloadString(campaign_url);
 
                 PluginContext.Log.Info(response);
 
@@ -513,6 +516,7 @@ namespace Resto.Front.Api.ManzanaPlugin
             // The response is returned without checking its error code. Callers get whatever the
             // service reports.
             var response = service.Create(request);
+            service.Close();
 
             PluginContext.Log.Info(ConvertToXml(response));
 
@@ -549,6 +553,7 @@ namespace Resto.Front.Api.ManzanaPlugin
             PluginContext.Log.Info(ConvertToXml(request));
 
             var response = service.Update(request);
+            service.Close();
 
             PluginContext.Log.Info(ConvertToXml(response));
 
@@ -588,6 +593,7 @@ namespace Resto.Front.Api.ManzanaPlugin
             PluginContext.Log.Info(ConvertToXml(request));
 
             var response = service.Get(request);
+            service.Close();
             PluginContext.Log.Info(ConvertToXml(response));
 
             return response;

@@ -74,6 +74,9 @@ namespace Resto.Front.Api.ManzanaPlugin
 
     private Timer timer;
 
+    // The timer's thread and the front's notifications send cheques one at a time.
+    private static readonly object chequeLock = new object();
+
     /// <summary>
     /// Retry pass. Every record not yet processed is sent again through the same path used when an
     /// order closes.
@@ -89,7 +92,8 @@ namespace Resto.Front.Api.ManzanaPlugin
 
         foreach (ManzanaData data in datas)
         {
-          CashChequePrinting(data.orderId);
+          lock (chequeLock)
+            CashChequePrinting(data.orderId);
         }
       }
       catch (Exception ex)
@@ -99,8 +103,7 @@ namespace Resto.Front.Api.ManzanaPlugin
     }
 
     /// <summary>
-    /// Returns the first active payment type registered by this plugin's processor, or null;
-    /// callers use .Id without a null check.
+    /// Returns the first active payment type registered by this plugin's processor, or null.
     /// </summary>
     public static IPaymentType PaymentTypeLoyalty
     {
@@ -245,8 +248,8 @@ namespace Resto.Front.Api.ManzanaPlugin
         if (data != null && data.state == OrderState.New)
         {
           PluginContext.Log.Info("Send data");
-          IPaymentItem payment = PluginContext.Operations.GetOrderById(orderId).Payments.FirstOrDefault(a => a.Type.Id == PaymentTypeLoyalty.Id);
-          IAppliedDiscountItem discount = PluginContext.Operations.GetOrderById(orderId).AppliedDiscounts.FirstOrDefault(a => a.Discount.DiscountType.Id == Helper.Discount.Id);
+          IPaymentItem payment = PluginContext.Operations.GetOrderById(orderId).Payments.FirstOrDefault(a => a.Type.Id == PaymentTypeLoyalty?.Id);
+          IAppliedDiscountItem discount = PluginContext.Operations.GetOrderById(orderId).AppliedDiscounts.FirstOrDefault(a => a.Discount.DiscountType.Id == Helper.Discount?.Id);
           // Without the loyalty payment type on the order, no bonuses were spent, so withdraw and
           // bonus are reset whatever the cashier chose earlier.
           if (payment == null)
@@ -431,7 +434,7 @@ namespace Resto.Front.Api.ManzanaPlugin
 
               // The card value stored in the external data may be null when the guest was found by
               // phone and has no card.
-              ctx.operationService.AddOrderExternalData("ManzanaCard", card, true, PluginContext.Operations.GetOrderById(ctx.order.Id), ctx.operationService.AuthenticateByPin("12344321"));
+              ctx.operationService.AddOrderExternalData("ManzanaCard", card, true, PluginContext.Operations.GetOrderById(ctx.order.Id), ctx.operationService.AuthenticateByPin(Settings.Default.operator_pin));
 
               bool? withdraw = null;
               DateTime date;
@@ -445,8 +448,8 @@ namespace Resto.Front.Api.ManzanaPlugin
               ResponseBase response1 = Manzana.Payment(chequeRequestProcessing);
 
               PluginContext.Log.Info("UpdatePersonal message");
-              client_response.PersonalMessage += "\r\n" + (response1 as ChequeResponseBase).CashierMessage + "\r\n" + (response1 as ChequeResponseBase).PersonalOffer?.ToString();
-              if ((response1 as ChequeResponseBase).Coupons != null)
+              client_response.PersonalMessage += "\r\n" + (response1 as ChequeResponseBase)?.CashierMessage + "\r\n" + (response1 as ChequeResponseBase)?.PersonalOffer?.ToString();
+              if ((response1 as ChequeResponseBase)?.Coupons != null)
               {
                 client_response.PersonalMessage += "\r\n";
 
@@ -583,9 +586,9 @@ namespace Resto.Front.Api.ManzanaPlugin
               data.balance.PersonalMessage = "";
 
               PluginContext.Log.Info("UpdatePersonal message");
-              data.balance.PersonalMessage += "\r\n" + (response as ChequeResponseBase).CashierMessage + "\r\n" + (response as ChequeResponseBase).PersonalOffer?.ToString();
+              data.balance.PersonalMessage += "\r\n" + (response as ChequeResponseBase)?.CashierMessage + "\r\n" + (response as ChequeResponseBase)?.PersonalOffer?.ToString();
 
-              if ((response as ChequeResponseBase).Coupons != null)
+              if ((response as ChequeResponseBase)?.Coupons != null)
               {
                 data.balance.PersonalMessage += "\r\n";
                 foreach (Coupon_Type coupon in (response as ChequeResponseBase).Coupons)
@@ -671,7 +674,7 @@ namespace Resto.Front.Api.ManzanaPlugin
             case 2:
 
 
-              ctx.operationService.DeleteOrderExternalData("ManzanaCard", PluginContext.Operations.GetOrderById(ctx.order.Id), ctx.operationService.AuthenticateByPin("12344321"));
+              ctx.operationService.DeleteOrderExternalData("ManzanaCard", PluginContext.Operations.GetOrderById(ctx.order.Id), ctx.operationService.AuthenticateByPin(Settings.Default.operator_pin));
 
               // Unlinking removes the whole record, so coupons already applied to the order are
               // forgotten as well.
@@ -701,14 +704,16 @@ namespace Resto.Front.Api.ManzanaPlugin
 
     private void CafeSessionClosing((IReceiptPrinter, IViewManager) obj)
     {
-      // All stored order data is dropped when the cafe session closes, including unsent records
-      // the timer would otherwise retry.
-      Storage.RemoveAllata();
+      // Records already sent are dropped when the cafe session closes; unsent ones stay for the
+      // timer to retry.
+      foreach (ManzanaData data in Storage.GetAllData().Where(a => a.processed))
+        Storage.RemoveData(data.orderId);
       Storage.Save();
     }
 
     public void Dispose()
     {
+      timer?.Dispose();
       Storage.Save();
       while (subscriptions.Count > 0)
         subscriptions.Pop().Dispose();
@@ -783,7 +788,8 @@ namespace Resto.Front.Api.ManzanaPlugin
       // to avoid sending twice.
       if (value.Entity?.Status == OrderStatus.Closed)
       {
-        CashChequePrinting(value.Entity.Id);
+        lock (chequeLock)
+          CashChequePrinting(value.Entity.Id);
       }
     }
 

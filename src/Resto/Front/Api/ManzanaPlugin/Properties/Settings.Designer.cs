@@ -193,5 +193,14 @@ namespace Resto.Front.Api.ManzanaPlugin.Properties {
                 return ((bool)(this["send_all_payments"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("12344321")]
+        public string operator_pin {
+            get {
+                return ((string)(this["operator_pin"]));
+            }
+        }
     }
 }
