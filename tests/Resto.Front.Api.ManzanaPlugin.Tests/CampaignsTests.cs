@@ -1,4 +1,4 @@
-// J2's personal campaigns against the loyalty service stand-in: offers one per line, "" for none.
+// The guest's personal campaigns against the loyalty service stand-in: offers one per line, "" for none.
 using System;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Menu sync to the loyalty account (J15, J16) through Manzana.GetOrCreateArticle and the plugins-menu buttons.
+// Menu sync to the loyalty account through Manzana.GetOrCreateArticle and the plugins-menu buttons.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// A guest's order from the payment screen to the storno (J8-J13), through the plug-in's handlers as the front raises them.
+// A guest's order from the payment screen to the storno, through the plug-in's handlers as the front raises them.
 using System;
 using System.Linq;
 using System.Threading;

@@ -1,4 +1,4 @@
-// Guest lookup, connection check and coupon check (J2, J3, J5) through Manzana's calls against the loyalty stand-in.
+// Guest lookup, connection check and coupon check through Manzana's calls against the loyalty stand-in.
 using System;
 using System.Linq;
 using FrontHost;
