@@ -38,7 +38,7 @@ namespace Resto.Front.Api.ManzanaPlugin.Tests
             Front.AddButtonToOrderEditScreen("ПРОГРАММА ЛОЯЛЬНОСТИ", Handler<Action<(IOrder, IOperationService, IViewManager)>>("OrderEditManzanaButtonClick"));
             Front.AddButtonToPluginsMenu("информация о госте", Handler<Action<(IViewManager, IReceiptPrinter)>>("GuestInfoButtonClick"));
             Front.AddButtonToPluginsMenu("синхронизация меню", Handler<Action<(IViewManager, IReceiptPrinter)>>("SyncMenu"));
-            Front.AddButtonToPluginsMenu("Отправить блюдо", Handler<Action<(IViewManager, IReceiptPrinter)>>("SyncMenuConcret"));
+            Front.AddButtonToPluginsMenu("Отправить блюдо", Handler<Action<(IViewManager, IReceiptPrinter)>>("SyncOneDish"));
             Front.Notifications.OrderStorned.Subscribe(Handler<Action<(IOrder, Guid, IUser)>>("OrderStorned"));
             Front.Notifications.ScreenChanged.Subscribe(Plugin);
             Front.Notifications.CafeSessionClosing.Subscribe(Handler<Action<(IReceiptPrinter, IViewManager)>>("CafeSessionClosing"));
@@ -52,7 +52,7 @@ namespace Resto.Front.Api.ManzanaPlugin.Tests
         /// <summary>The retry timer's callback, run once.</summary>
         public void RunRetryTimer()
         {
-            typeof(ManzanaPlugin).GetMethod("callback", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Plugin, new object[] { null });
+            typeof(ManzanaPlugin).GetMethod("RetryTimerCallback", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Plugin, new object[] { null });
         }
 
         public void Dispose()

@@ -158,7 +158,7 @@ namespace Resto.Front.Api.ManzanaPlugin
 
             // Groups are created or updated in the account before the article, because the
             // article's group attribute holds the id of the deepest group in the chain.
-            var group_chain = CreateGroupChaing(groups);
+            var group_chain = CreateGroupChain(groups);
             if(!string.IsNullOrEmpty(group_chain))
             {
                 attributes.Add(new EntityService.AttributeKeyValuePair { Key = "pl_articlegroup", Value = group_chain });
@@ -224,7 +224,7 @@ namespace Resto.Front.Api.ManzanaPlugin
 
             var attributes = new List<EntityService.AttributeKeyValuePair>();
 
-            var group_chain = CreateGroupChaing(groups);
+            var group_chain = CreateGroupChain(groups);
             if (!string.IsNullOrEmpty(group_chain))
             {
                 attributes.Add(new EntityService.AttributeKeyValuePair { Key = "pl_articlegroup", Value = group_chain });
@@ -281,7 +281,7 @@ namespace Resto.Front.Api.ManzanaPlugin
 
             var attributes = new List<EntityService.AttributeKeyValuePair>();
 
-            var group_chain = CreateGroupChaing(groups);
+            var group_chain = CreateGroupChain(groups);
             if (!string.IsNullOrEmpty(group_chain))
             {
                 attributes.Add(new EntityService.AttributeKeyValuePair { Key = "pl_articlegroup", Value = group_chain });
@@ -365,7 +365,7 @@ namespace Resto.Front.Api.ManzanaPlugin
         /// <summary>
         /// Создание цепочки групп в формате категория/подкатегория/доп_группа/группа
         /// </summary>
-        private static string CreateGroupChaing(List<IProductGroup> groups)
+        private static string CreateGroupChain(List<IProductGroup> groups)
         {
             // With no groups the article is sent without a group attribute, because the caller
             // skips a null or empty chain.

@@ -54,7 +54,7 @@ namespace Resto.Front.Api.ManzanaPlugin
         subscriptions.Push(PluginContext.Operations.AddButtonToPluginsMenu("Лояльность " + Settings.Default.loyalty_name + ": информация о госте", GuestInfoButtonClick));
 
         subscriptions.Push(PluginContext.Operations.AddButtonToPluginsMenu("Лояльность " + Settings.Default.loyalty_name + ": синхронизация меню", SyncMenu));
-        subscriptions.Push(PluginContext.Operations.AddButtonToPluginsMenu("Лояльность " + Settings.Default.loyalty_name + ": Отправить блюдо", SyncMenuConcret));
+        subscriptions.Push(PluginContext.Operations.AddButtonToPluginsMenu("Лояльность " + Settings.Default.loyalty_name + ": Отправить блюдо", SyncOneDish));
 
         subscriptions.Push(PluginContext.Notifications.OrderStorned.Subscribe(OrderStorned));
         subscriptions.Push(PluginContext.Notifications.ScreenChanged.Subscribe(this));
@@ -62,7 +62,7 @@ namespace Resto.Front.Api.ManzanaPlugin
 
         // The timer starts one minute after construction and then fires every minute on a
         // thread-pool thread, not on the UI thread.
-        timer = new Timer(callback, null, TimeSpan.FromMinutes(1), TimeSpan.FromMinutes(1));
+        timer = new Timer(RetryTimerCallback, null, TimeSpan.FromMinutes(1), TimeSpan.FromMinutes(1));
       }
       catch (Exception ex)
       {
@@ -81,7 +81,7 @@ namespace Resto.Front.Api.ManzanaPlugin
     /// Retry pass. Every record not yet processed is sent again through the same path used when an
     /// order closes.
     /// </summary>
-    private void callback(object state)
+    private void RetryTimerCallback(object state)
     {
       try
       {
@@ -116,7 +116,7 @@ namespace Resto.Front.Api.ManzanaPlugin
       }
     }
 
-    private void SyncMenuConcret((IViewManager viewManager, IReceiptPrinter printer) ctx)
+    private void SyncOneDish((IViewManager viewManager, IReceiptPrinter printer) ctx)
     {
       HierarchicalMenu hierarchicalMenu = PluginContext.Operations.GetHierarchicalMenu();
 
