@@ -172,8 +172,8 @@ namespace Resto.Front.Api.ManzanaPlugin
             get
             {
                 // A null list of discount types gives a null Discount.
-                var v = PluginContext.Operations.GetDiscountTypes();
-                if (v==null)
+                var discount_types = PluginContext.Operations.GetDiscountTypes();
+                if (discount_types==null)
                 {
                     return null;
                 }
@@ -181,7 +181,7 @@ namespace Resto.Front.Api.ManzanaPlugin
                 {
                     // The discount type is looked up by the name in settings. It is null when no
                     // type has that name.
-                    return v.FirstOrDefault(a => a.Name == Properties.Settings.Default.discount_type);
+                    return discount_types.FirstOrDefault(a => a.Name == Properties.Settings.Default.discount_type);
                 }
             }
         }
@@ -278,19 +278,19 @@ namespace Resto.Front.Api.ManzanaPlugin
                 var order = PluginContext.Operations.GetOrderById(orderId);
                 var session = operations.CreateEditSession();
                 // Only the first existing payment of this type is edited.
-                var initial_type = order.Payments.FirstOrDefault(a => a.Type.Id == type.Id);
-                if (initial_type!=null)
+                var initial_payment = order.Payments.FirstOrDefault(a => a.Type.Id == type.Id);
+                if (initial_payment!=null)
                 {
                     // A zero sum means the payment item is removed rather than set to zero.
                     if (sum==0)
                     {
-                        PluginContext.Log.Info($"Delete type {initial_type.Type.Name}");
-                        session.DeletePaymentItem(initial_type, order);
+                        PluginContext.Log.Info($"Delete type {initial_payment.Type.Name}");
+                        session.DeletePaymentItem(initial_payment, order);
                     }
                     else
                     {
-                        PluginContext.Log.Info($"Change type {initial_type.Type.Name}");
-                        session.ChangePaymentItemSum(sum, min, max, initial_type, order);
+                        PluginContext.Log.Info($"Change type {initial_payment.Type.Name}");
+                        session.ChangePaymentItemSum(sum, min, max, initial_payment, order);
                     }
                     // Changes are submitted only when the session actually holds an edit.
                     operations.SubmitChanges(operations.AuthenticateByPin("<service-pin>"), session);
@@ -543,22 +543,22 @@ namespace Resto.Front.Api.ManzanaPlugin
                     }
                     if (item_compound.SecondaryComponent != null)
                     {
-                        var component1 = item_compound.SecondaryComponent;
+                        var component = item_compound.SecondaryComponent;
                         res.Add(new ChequeItem_Type()
                         {
                             PositionNumber = (i++).ToString(),
-                            Article = component1.Product.Number,
-                            Price = component1.Price,
+                            Article = component.Product.Number,
+                            Price = component.Price,
                             PriceSpecified = true,
                             Quantity = item_compound.Amount,
-                            Summ = item_compound.Amount * component1.Price,
-                            SummDiscounted = item_compound.Amount * component1.Price,
+                            Summ = item_compound.Amount * component.Price,
+                            SummDiscounted = item_compound.Amount * component.Price,
                             SummSpecified = true,
                             SummDiscountedSpecified = true,
                             DiscountSpecified = true,
-                            ArticleName = component1.Product.Name
+                            ArticleName = component.Product.Name
                         });
-                        foreach (var modifier in component1.Modifiers)
+                        foreach (var modifier in component.Modifiers)
                         {
                             res.Add(new ChequeItem_Type()
                             {

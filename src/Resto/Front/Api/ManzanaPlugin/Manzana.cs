@@ -442,7 +442,7 @@ namespace Resto.Front.Api.ManzanaPlugin
         {
             // The lookup is done before the attributes are built. Its result decides whether the
             // group is updated or created.
-            var article = GetEntity(group_entity_name, group.Number);
+            var group_entity = GetEntity(group_entity_name, group.Number);
 
             var attributes = new List<EntityService.AttributeKeyValuePair>();
             attributes.Add(new EntityService.AttributeKeyValuePair { Key = "pl_externalid", Value = group.Number });
@@ -461,11 +461,11 @@ namespace Resto.Front.Api.ManzanaPlugin
                 attr.Value = attr.Value?.Replace("/", "").Replace("\\", "");
             }
 
-            if (article.ErrorCode == 0 && !string.IsNullOrEmpty(article.TableData))
+            if (group_entity.ErrorCode == 0 && !string.IsNullOrEmpty(group_entity.TableData))
             {
                 // The record id is read from the attribute named after the entity plus "Id", for
                 // example "pl_articlecategoryId".
-                var values = FromXml(article.TableData);
+                var values = FromXml(group_entity.TableData);
                 Update(group_entity_name, attributes.ToArray(), 
                     Guid.Parse(values?.FirstOrDefault(a => a.Key == group_entity_name + "Id")?.Value ?? Guid.Empty.ToString()));
             }
@@ -477,8 +477,8 @@ namespace Resto.Front.Api.ManzanaPlugin
             // The group is read again after the write because the id is taken from that read, not
             // from the create or update response. If the read returns no data, FromXml or the
             // lookup below throws.
-            article = GetEntity(group_entity_name, group.Number);
-            attributes = FromXml(article.TableData);
+            group_entity = GetEntity(group_entity_name, group.Number);
+            attributes = FromXml(group_entity.TableData);
 
             return attributes.FirstOrDefault(a => a.Key == group_entity_name + "Id")?.Value;
         }

@@ -150,9 +150,9 @@ namespace Resto.Front.Api.ManzanaPlugin
         }
         foreach (IGroupModifier modifier in product.GetGroupModifiers(null))
         {
-          foreach (IChildModifier modifier1 in modifier.Items)
+          foreach (IChildModifier childModifier in modifier.Items)
           {
-            Manzana.GetOrCreateArticle(modifier1, parent_groups);
+            Manzana.GetOrCreateArticle(childModifier, parent_groups);
           }
         }
       }
@@ -347,11 +347,11 @@ namespace Resto.Front.Api.ManzanaPlugin
     private void GuestInfoButtonClick((IViewManager viewManager, IReceiptPrinter printer) ctx)
     {
       PluginContext.Log.Info("GuestInfoButtonClick");
-      int choise = ctx.viewManager.ShowChooserPopup("Программа лояльности " + Settings.Default.loyalty_name, new List<string>() { "Проверка баланса карты лояльности", "Проверка соединения с системой MANZANA LOYALTY" }, -1, ButtonWidth.Wide);
-      PluginContext.Log.Info("Choise: " + choise);
-      if (choise == -1)
+      int choice = ctx.viewManager.ShowChooserPopup("Программа лояльности " + Settings.Default.loyalty_name, new List<string>() { "Проверка баланса карты лояльности", "Проверка соединения с системой MANZANA LOYALTY" }, -1, ButtonWidth.Wide);
+      PluginContext.Log.Info("Choise: " + choice);
+      if (choice == -1)
         return;
-      switch (choise)
+      switch (choice)
       {
         case 0:
           (string card, string phone) = Helper.ScanCardOrPhone(ctx.viewManager, "ОТСКАНИРУЙТЕ КАРТУ ЛОЯЛЬНОСТИ ГОСТЯ {loyalty_name}\r\nили\r\nВВЕДИТЕ НОМЕР ТЕЛЕФОНА");
@@ -402,10 +402,10 @@ namespace Resto.Front.Api.ManzanaPlugin
         if (data == null || (data.card == null && data.phone == null))
         {
           List<string> buttons = new List<string> { "Поиск гостя программы лояльности " + Settings.Default.loyalty_name, "Сканировать купон на скидку", "Отменить все купоны" };
-          int choise = ctx.viewManager.ShowChooserPopup("Программа лояльности " + Settings.Default.loyalty_name, buttons, -1, ButtonWidth.Wide);
-          if (choise == -1)
+          int choice = ctx.viewManager.ShowChooserPopup("Программа лояльности " + Settings.Default.loyalty_name, buttons, -1, ButtonWidth.Wide);
+          if (choice == -1)
             return;
-          switch (choise)
+          switch (choice)
           {
             case 0:
               (string card, string phone) = Helper.ScanCardOrPhone(ctx.viewManager, "ОТСКАНИРУЙТЕ КАРТУ ЛОЯЛЬНОСТИ ГОСТЯ {loyalty_name}\r\nили\r\nВВЕДИТЕ НОМЕР ТЕЛЕФОНА");
@@ -445,15 +445,15 @@ namespace Resto.Front.Api.ManzanaPlugin
               chequeRequestProcessing.PaidByBonus = 0;
               chequeRequestProcessing.PaidByBonusSpecified = true;
 
-              ResponseBase response1 = Manzana.Payment(chequeRequestProcessing);
+              ResponseBase cheque_response = Manzana.Payment(chequeRequestProcessing);
 
               PluginContext.Log.Info("UpdatePersonal message");
-              client_response.PersonalMessage += "\r\n" + (response1 as ChequeResponseBase)?.CashierMessage + "\r\n" + (response1 as ChequeResponseBase)?.PersonalOffer?.ToString();
-              if ((response1 as ChequeResponseBase)?.Coupons != null)
+              client_response.PersonalMessage += "\r\n" + (cheque_response as ChequeResponseBase)?.CashierMessage + "\r\n" + (cheque_response as ChequeResponseBase)?.PersonalOffer?.ToString();
+              if ((cheque_response as ChequeResponseBase)?.Coupons != null)
               {
                 client_response.PersonalMessage += "\r\n";
 
-                foreach (Coupon_Type coupon in (response1 as ChequeResponseBase).Coupons)
+                foreach (Coupon_Type coupon in (cheque_response as ChequeResponseBase).Coupons)
                 {
                   client_response.PersonalMessage += coupon.Number + " - " + coupon.ApplicabilityMessage + "\r\n" + coupon.Description + "\r\n";
                 }
@@ -482,13 +482,13 @@ namespace Resto.Front.Api.ManzanaPlugin
                 // bonus amount, and the service works out how much bonus can actually be used.
                 chequeRequestProcessing.PaidByBonus = ctx.order.ResultSum;
                 chequeRequestProcessing.PaidByBonusSpecified = true;
-                response1 = Manzana.Payment(chequeRequestProcessing);
+                cheque_response = Manzana.Payment(chequeRequestProcessing);
 
               }
 
               if (data == null)
               {
-                Storage.AddData(new ManzanaData() { withdraw = withdraw.GetValueOrDefault(), date = date, balance = client_response, orderId = ctx.order.Id, card = card, phone = phone, soft_cheque = (response1 as ChequeResponseBase) }, true);
+                Storage.AddData(new ManzanaData() { withdraw = withdraw.GetValueOrDefault(), date = date, balance = client_response, orderId = ctx.order.Id, card = card, phone = phone, soft_cheque = (cheque_response as ChequeResponseBase) }, true);
               }
               else
               {
@@ -497,62 +497,62 @@ namespace Resto.Front.Api.ManzanaPlugin
                 data.phone = phone;
                 data.balance = client_response;
                 data.withdraw = withdraw.GetValueOrDefault();
-                data.soft_cheque = (response1 as ChequeResponseBase);
+                data.soft_cheque = (cheque_response as ChequeResponseBase);
               }
 
 
               break;
             case 1:
 
-              string coupon2 = Helper.ScanQr(ctx.viewManager, "ОТСКАНИРУЙТЕ КУПОН НА СКИДКУ\r\nили\r\n");
+              string coupon_number = Helper.ScanQr(ctx.viewManager, "ОТСКАНИРУЙТЕ КУПОН НА СКИДКУ\r\nили\r\n");
 
-              if (string.IsNullOrEmpty(coupon2))
+              if (string.IsNullOrEmpty(coupon_number))
                 return;
 
-              if (data?.coupons?.Contains(coupon2) == true)
+              if (data?.coupons?.Contains(coupon_number) == true)
               {
                 ctx.viewManager.ShowErrorPopup("Такой купон уже был применен");
                 return;
               }
 
-              ChequeRequestBase chequeRequestProcessing2 = Helper.GetChequeRequest(PluginContext.Operations.GetOrderById(ctx.order.Id), null, null, ChequeType_Type.Soft, out DateTime date1, null, data?.soft_cheque);
+              ChequeRequestBase coupon_request = Helper.GetChequeRequest(PluginContext.Operations.GetOrderById(ctx.order.Id), null, null, ChequeType_Type.Soft, out DateTime coupon_date, null, data?.soft_cheque);
               // A coupon check with no guest attached sends the cheque without a card, so only the
               // scanned coupon is applied.
-              chequeRequestProcessing2.Card = null;
-              chequeRequestProcessing2.Coupons = new List<Coupon_Type>() { new Coupon_Type() { Number = coupon2 } }.ToArray();
+              coupon_request.Card = null;
+              coupon_request.Coupons = new List<Coupon_Type>() { new Coupon_Type() { Number = coupon_number } }.ToArray();
 
-              ResponseBase response2 = Manzana.Payment(chequeRequestProcessing2);
+              ResponseBase coupon_response = Manzana.Payment(coupon_request);
 
-              if (response2 == null || response2.ReturnCode != "0")
+              if (coupon_response == null || coupon_response.ReturnCode != "0")
               {
-                string error = response2?.Message ?? "Ошибка";
+                string error = coupon_response?.Message ?? "Ошибка";
 
                 ctx.viewManager.ShowErrorPopup(error);
                 return;
               }
               // The scanned coupon is the only one in the request, so the last coupon in the
               // response is taken to be its result, and code "1" means it applies.
-              Coupon_Type coupon1 = (response2 as ChequeResponseBase).Coupons.LastOrDefault();
-              if (coupon1?.ApplicabilityCode == "1")
+              Coupon_Type coupon_result = (coupon_response as ChequeResponseBase).Coupons.LastOrDefault();
+              if (coupon_result?.ApplicabilityCode == "1")
               {
-                PluginContext.Operations.AddNotificationMessage("Manzana: Купон " + coupon2 + " успешно применен", "Manzana");
+                PluginContext.Operations.AddNotificationMessage("Manzana: Купон " + coupon_number + " успешно применен", "Manzana");
               }
               else
               {
-                ctx.viewManager.ShowErrorPopup(coupon1?.ApplicabilityMessage ?? "Ошибка применения купона");
+                ctx.viewManager.ShowErrorPopup(coupon_result?.ApplicabilityMessage ?? "Ошибка применения купона");
                 return;
               }
 
               if (data == null)
               {
-                Storage.AddData(new ManzanaData() { withdraw = false, date = date1, balance = null, orderId = ctx.order.Id, card = null, soft_cheque = (response2 as ChequeResponseBase), coupons = new List<string>() { coupon2 } }, true);
+                Storage.AddData(new ManzanaData() { withdraw = false, date = coupon_date, balance = null, orderId = ctx.order.Id, card = null, soft_cheque = (coupon_response as ChequeResponseBase), coupons = new List<string>() { coupon_number } }, true);
               }
               else
               {
-                data.date = date1;
+                data.date = coupon_date;
                 if (data.coupons == null)
                   data.coupons = new List<string>();
-                data.coupons.Add(coupon2);
+                data.coupons.Add(coupon_number);
               }
 
               break;
@@ -568,8 +568,8 @@ namespace Resto.Front.Api.ManzanaPlugin
         {
           // This branch expects balance to be set whenever card or phone is set; a record made
           // from a coupon alone has neither and takes the other branch.
-          int choise1 = ctx.viewManager.ShowChooserPopup("Программа лояльности " + Settings.Default.loyalty_name + "\r\n" + data.balance.FullName, new List<string> { "Карточка гостя", "Сканировать купон на скидку", "Отвязать гостя от заказа", "Отменить все купоны" }, -1, ButtonWidth.Wide);
-          switch (choise1)
+          int choice = ctx.viewManager.ShowChooserPopup("Программа лояльности " + Settings.Default.loyalty_name + "\r\n" + data.balance.FullName, new List<string> { "Карточка гостя", "Сканировать купон на скидку", "Отвязать гостя от заказа", "Отменить все купоны" }, -1, ButtonWidth.Wide);
+          switch (choice)
           {
             case 0:
               bool? withdraw = null;
@@ -622,51 +622,51 @@ namespace Resto.Front.Api.ManzanaPlugin
               break;
             case 1:
 
-              string coupon2 = Helper.ScanQr(ctx.viewManager, "ОТСКАНИРУЙТЕ КУПОН НА СКИДКУ\r\nили\r\n");
+              string coupon_number = Helper.ScanQr(ctx.viewManager, "ОТСКАНИРУЙТЕ КУПОН НА СКИДКУ\r\nили\r\n");
 
-              if (string.IsNullOrEmpty(coupon2))
+              if (string.IsNullOrEmpty(coupon_number))
                 return;
 
-              if (data?.coupons?.Contains(coupon2) == true)
+              if (data?.coupons?.Contains(coupon_number) == true)
               {
                 ctx.viewManager.ShowErrorPopup("Такой купон уже был применен");
                 return;
               }
 
-              ChequeRequestBase chequeRequestProcessing2 = Helper.GetChequeRequest(PluginContext.Operations.GetOrderById(ctx.order.Id), data?.card, data?.phone, ChequeType_Type.Soft, out DateTime date1, data?.coupons, data?.soft_cheque);
-              chequeRequestProcessing2.Coupons = new List<Coupon_Type>() { new Coupon_Type() { Number = coupon2 } }.ToArray();
+              ChequeRequestBase coupon_request = Helper.GetChequeRequest(PluginContext.Operations.GetOrderById(ctx.order.Id), data?.card, data?.phone, ChequeType_Type.Soft, out DateTime coupon_date, data?.coupons, data?.soft_cheque);
+              coupon_request.Coupons = new List<Coupon_Type>() { new Coupon_Type() { Number = coupon_number } }.ToArray();
 
-              ResponseBase response2 = Manzana.Payment(chequeRequestProcessing2);
+              ResponseBase coupon_response = Manzana.Payment(coupon_request);
 
-              if (response2 == null || response2.ReturnCode != "0")
+              if (coupon_response == null || coupon_response.ReturnCode != "0")
               {
-                string error = response2?.Message ?? "Ошибка";
+                string error = coupon_response?.Message ?? "Ошибка";
 
                 ctx.viewManager.ShowErrorPopup(error);
                 return;
               }
-              Coupon_Type coupon1 = (response2 as ChequeResponseBase).Coupons.LastOrDefault();
-              if (coupon1?.ApplicabilityCode == "1")
+              Coupon_Type coupon_result = (coupon_response as ChequeResponseBase).Coupons.LastOrDefault();
+              if (coupon_result?.ApplicabilityCode == "1")
               {
-                PluginContext.Operations.AddNotificationMessage("Manzana: Купон " + coupon2 + " успешно применен", "Manzana");
+                PluginContext.Operations.AddNotificationMessage("Manzana: Купон " + coupon_number + " успешно применен", "Manzana");
               }
               else
               {
-                ctx.viewManager.ShowErrorPopup(coupon1?.ApplicabilityMessage ?? "Ошибка применения купона");
+                ctx.viewManager.ShowErrorPopup(coupon_result?.ApplicabilityMessage ?? "Ошибка применения купона");
                 return;
               }
 
               if (data == null)
               {
                 PluginContext.Log.Info("Add data");
-                Storage.AddData(new ManzanaData() { withdraw = false, date = date1, balance = null, orderId = ctx.order.Id, card = null, soft_cheque = (response2 as ChequeResponseBase), coupons = new List<string>() { coupon2 } }, true);
+                Storage.AddData(new ManzanaData() { withdraw = false, date = coupon_date, balance = null, orderId = ctx.order.Id, card = null, soft_cheque = (coupon_response as ChequeResponseBase), coupons = new List<string>() { coupon_number } }, true);
               }
               else
               {
                 if (data.coupons == null)
                   data.coupons = new List<string>();
-                data.date = date1;
-                data.coupons.Add(coupon2);
+                data.date = coupon_date;
+                data.coupons.Add(coupon_number);
               }
 
 
