@@ -46,20 +46,20 @@ namespace Resto.Front.Api.ManzanaPlugin
             PluginContext.Log.Info(JsonConvert.SerializeObject(result));
             // Swiped cards and barcodes both come back as the card track. Only phone input fills
             // the phone number.
-            if (result is CardInputDialogResult)
+            if (result is CardInputDialogResult card_result)
             {
-                PluginContext.Log.Info("Qr: " + ((result as CardInputDialogResult).Track2));
-                return ((result as CardInputDialogResult).Track2, null);
+                PluginContext.Log.Info("Qr: " + card_result.Track2);
+                return (card_result.Track2, null);
             }
-            else if (result is BarcodeInputDialogResult)
+            else if (result is BarcodeInputDialogResult barcode_result)
             {
-                PluginContext.Log.Info("Qr: " + ((result as BarcodeInputDialogResult).Barcode));
-                return ((result as BarcodeInputDialogResult).Barcode, null);
+                PluginContext.Log.Info("Qr: " + barcode_result.Barcode);
+                return (barcode_result.Barcode, null);
             }
-            else if (result is PhoneInputDialogResult)
+            else if (result is PhoneInputDialogResult phone_result)
             {
-                PluginContext.Log.Info("Qr: " + ((result as PhoneInputDialogResult).PhoneNumber));
-                return (null, (result as PhoneInputDialogResult).PhoneNumber);
+                PluginContext.Log.Info("Qr: " + phone_result.PhoneNumber);
+                return (null, phone_result.PhoneNumber);
             }
             // Any other result type yields neither value.
             return (null,null);
@@ -119,7 +119,6 @@ namespace Resto.Front.Api.ManzanaPlugin
                 request.PaidByBonus =  data?.withdraw==true?Math.Min(PluginContext.Operations.GetOrderById(orderId).ResultSum, data.balance.CardActiveBalance):0;
                 request.PaidByBonusSpecified = true;
                 var response = Manzana.Payment(request);
-                PluginContext.Operations.GetOrderById(orderId);
                 data.soft_cheque = response as ChequeResponseBase;
                 if (data.soft_cheque.Discount>0)
                 {

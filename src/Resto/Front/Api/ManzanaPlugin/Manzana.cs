@@ -60,7 +60,7 @@ namespace Resto.Front.Api.ManzanaPlugin
                 var response = service.ProcessRequest(new ManzanaService.ProcessRequestRequest
                 {
                     Items = new ManzanaService.RequestBase[] { balance },
-                    ItemsElementName = new ManzanaService.ItemsChoiceType[1],
+                    ItemsElementName = new ManzanaService.ItemsChoiceType[] { ManzanaService.ItemsChoiceType.BalanceRequest },
                 }, Properties.Settings.Default.organization_name);
                 service.Close();
 

@@ -395,8 +395,6 @@ namespace Resto.Front.Api.ManzanaPlugin
       try
       {
 
-        IOrder order = PluginContext.Operations.GetOrderById(ctx.order.Id);
-
         ManzanaData data = Storage.GetData(ctx.order.Id);
 
         if (data == null || (data.card == null && data.phone == null))
